@@ -293,6 +293,9 @@ namespace Digger
                 // As with movement, only the first pad with a pressed trigger supplies the shot.
                 if (shootDirection != Vector2.Zero) break;
             }
+            // The keyboard is read only when no pad gave movement or a shot.
+            if (moveAngle == Vector2.Zero) moveAngle = handleKeyboardMovement(Keyboard.GetState());
+            if (shootDirection == Vector2.Zero) shootDirection = handleKeyboardShots(Keyboard.GetState());
 
             if (moveAngle != Vector2.Zero)
             {
