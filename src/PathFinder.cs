@@ -5,7 +5,8 @@ namespace Digger
 {
     /// <summary>
     /// Finds the Trolls' way through the tunnels: only squares that TileMap.IsDigTile calls
-    /// diggable can be walked, one step up, down, left or right at a time.
+    /// diggable can be walked, one step up, down, left or right at a time. The end square, the
+    /// player's, counts as tunnel: Game1 digs it only after the Trolls have moved.
     /// </summary>
     static class PathFinder
     {
@@ -39,7 +40,7 @@ namespace Digger
                 foreach (Vector2 step in steps)
                 {
                     Vector2 next = square + step;
-                    if (!cameFrom.ContainsKey(next) && TileMap.IsDigTile(next))
+                    if (!cameFrom.ContainsKey(next) && (next == endSquare || TileMap.IsDigTile(next)))
                     {
                         cameFrom[next] = square;
                         open.Enqueue(next);
