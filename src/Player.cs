@@ -296,6 +296,9 @@ namespace Digger
             // The keyboard is read only when no pad gave movement or a shot.
             if (moveAngle == Vector2.Zero) moveAngle = handleKeyboardMovement(Keyboard.GetState());
             if (shootDirection == Vector2.Zero) shootDirection = handleKeyboardShots(Keyboard.GetState());
+            // Then the touch screen.
+            if (moveAngle == Vector2.Zero) moveAngle = handlePhoneTouchMovement(TouchPanel.GetState());
+            if (shootDirection == Vector2.Zero) shootDirection = handlePhoneTouchShots(TouchPanel.GetState());
 
             if (moveAngle != Vector2.Zero)
             {
