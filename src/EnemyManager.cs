@@ -12,6 +12,10 @@ namespace Digger
     static class EnemyManager
     {
         public static List<Enemy> Enemies = new List<Enemy>();
+        /// <summary>
+        /// Trolls that have come out on this level; the cherry waits for all of them.
+        /// </summary>
+        public static int EnemiesOut = 0;
 
         static Texture2D texture;
         static Rectangle initialFrame;
@@ -39,6 +43,7 @@ namespace Digger
             Enemy enemy = new Enemy(new Vector2(squareRectangle.X, squareRectangle.Y), texture, initialFrame);
             enemy.currentTargetSquare = square;
             Enemies.Add(enemy);
+            EnemiesOut++;
         }
 
         public static void Update(GameTime gameTime)

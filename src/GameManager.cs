@@ -6,7 +6,7 @@ namespace Digger
     /// </summary>
     static class GameManager
     {
-        public enum scoreType { gem, gold, enemy };
+        public enum scoreType { gem, gold, enemy, cherry };
 
         public static int Score = 0;
         public static int level = 1;
@@ -21,22 +21,75 @@ namespace Digger
         public static int track = 1;
 
         /// <summary>
-        /// Points from the Scoring help page: emerald 25, gold nugget 500, Troll 250.
+        /// Seconds a bonus lasts, counted down in WeaponManager.bonusTimer.
+        /// </summary>
+        public static float bonusTime = 15f;
+        /// <summary>
+        /// Emeralds picked since the last other score, lost life or new level.
+        /// </summary>
+        static int gemsInRow = 0;
+        /// <summary>
+        /// Trolls collided with in this bonus.
+        /// </summary>
+        static int bonusKills = 0;
+
+        /// <summary>
+        /// Points from the Scoring help page: emerald 25, and 250 more for eight in a row, gold
+        /// nugget 500, Troll 250, or in a bonus 200, 400, 800, ..., cherry 1000. Every 20000
+        /// points earn one more life.
         /// </summary>
         public static void addScore(scoreType type)
         {
+            int before = Score;
             switch (type)
             {
                 case scoreType.gem:
                     Score += 25;
+                    gemsInRow++;
+                    if (gemsInRow == 8)
+                    {
+                        Score += 250;
+                        gemsInRow = 0;
+                    }
                     break;
                 case scoreType.gold:
                     Score += 500;
                     break;
                 case scoreType.enemy:
-                    Score += 250;
+                    Score += bonus ? 200 << bonusKills++ : 250;
+                    break;
+                case scoreType.cherry:
+                    Score += 1000;
                     break;
             }
+            if (type != scoreType.gem)
+            {
+                gemsInRow = 0;
+            }
+            if (Score / 20000 > before / 20000)
+            {
+                life++;
+            }
+        }
+
+        /// <summary>
+        /// The pig picked the cherry: Trolls that touch it are destroyed for points until
+        /// WeaponManager has counted bonusTimer down.
+        /// </summary>
+        public static void StartBonus()
+        {
+            addScore(scoreType.cherry);
+            bonus = true;
+            bonusKills = 0;
+            WeaponManager.bonusTimer = bonusTime;
+            SoundManager.PlayStartBonus();
+        }
+
+        public static void EndBonus()
+        {
+            bonus = false;
+            WeaponManager.bonusTimer = 0f;
+            SoundManager.PlayStopBonus();
         }
 
         public static void StartNewGame()
@@ -53,11 +106,15 @@ namespace Digger
 
         /// <summary>
         /// Tunnels, gems and bags stay as they are; only the Trolls, the fireball and the player
-        /// start again.
+        /// start again. A cherry not picked goes, and does not come back on this level.
         /// </summary>
         public static void StartNewLife()
         {
             life--;
+            if (WeaponManager.Cherry != null)
+            {
+                WeaponManager.Cherry.Picked();
+            }
             startPlayer();
         }
 
@@ -78,11 +135,15 @@ namespace Digger
             GoalManager.activeCount = 0;
             GoalManager.GenerateGems();
             GoalManager.GenerateBags();
+            WeaponManager.Cherry = null;
+            EnemyManager.EnemiesOut = 0;
             startPlayer();
         }
 
         static void startPlayer()
         {
+            EndBonus();
+            gemsInRow = 0;
             EnemyManager.Enemies.Clear();
             WeaponManager.Shot = null;
             Player.BaseSprite.WorldLocation = TileMap.StartPlayer();

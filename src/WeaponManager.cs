@@ -4,9 +4,10 @@ using Microsoft.Xna.Framework.Graphics;
 namespace Digger
 {
     /// <summary>
-    /// The pig's fireball. One flies at a time, along the tunnels; it ends on a square that is no
-    /// tunnel, at the world's edge or on a Troll, and the next one is ready only
-    /// shotRegenerateTime seconds later.
+    /// The pig's fireball and its cherry bonus. One fireball flies at a time, along the tunnels;
+    /// it ends on a square that is no tunnel, at the world's edge or on a Troll, and the next one
+    /// is ready only shotRegenerateTime seconds later. Once all the Trolls of a level have come
+    /// out, a cherry appears; picking it starts a bonus of bonusTimer seconds.
     /// </summary>
     static class WeaponManager
     {
@@ -17,8 +18,13 @@ namespace Digger
         public static Sprite Shot;
         public static float WeaponSpeed = 250f;
         public static float bonusTimer = 0f;
+        /// <summary>
+        /// The level's one cherry once it has appeared, picked or not; null before.
+        /// </summary>
+        public static Gem Cherry;
 
         static Rectangle shotFrame = new Rectangle(0, 288, 32, 32);
+        static Rectangle cherryFrame = new Rectangle(96, 352, 32, 32);
         static float shotRegenerateTime = 3f;
         static float shotTimer = 0f;
 
@@ -43,6 +49,29 @@ namespace Digger
         public static void Update(GameTime gameTime)
         {
             shotTimer -= (float)gameTime.ElapsedGameTime.TotalSeconds;
+            if (GameManager.bonus)
+            {
+                bonusTimer -= (float)gameTime.ElapsedGameTime.TotalSeconds;
+                if (bonusTimer <= 0)
+                {
+                    GameManager.EndBonus();
+                }
+            }
+
+            if (Cherry == null && EnemyManager.EnemiesOut >= EnemyManager.MaxActiveEnemies)
+            {
+                Vector2 square = TileMap.StartBonus();
+                Rectangle squareRectangle = TileMap.SquareWorldRectangle(square);
+                Sprite cherrySprite = new Sprite(new Vector2(squareRectangle.X, squareRectangle.Y), Texture, cherryFrame, Vector2.Zero);
+                cherrySprite.CollisionRadius = 14;
+                Cherry = new Gem(cherrySprite, square);
+            }
+            if (Cherry != null && Cherry.IsCircleColliding(Player.BaseSprite.WorldCenter, Player.BaseSprite.CollisionRadius))
+            {
+                Cherry.Picked();
+                GameManager.StartBonus();
+            }
+
             if (Shot == null)
             {
                 return;
@@ -61,7 +90,11 @@ namespace Digger
                 if (!enemy.Destroyed && enemy.EnemyBase.IsCircleColliding(center, Shot.CollisionRadius))
                 {
                     enemy.Destroyed = true;
-                    GameManager.addScore(GameManager.scoreType.enemy);
+                    // In a bonus only a collision scores.
+                    if (!GameManager.bonus)
+                    {
+                        GameManager.addScore(GameManager.scoreType.enemy);
+                    }
                     endShot();
                     return;
                 }
@@ -70,6 +103,10 @@ namespace Digger
 
         public static void Draw(SpriteBatch spriteBatch)
         {
+            if (Cherry != null)
+            {
+                Cherry.Draw(spriteBatch);
+            }
             if (Shot != null)
             {
                 Shot.Draw(spriteBatch);

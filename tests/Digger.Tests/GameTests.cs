@@ -218,7 +218,8 @@ namespace Digger.Tests
                 }
 
                 Assert.Equal(Game1.GameStates.WaveComplete, Game1.gameState);
-                Assert.Equal(25 * gems, GameManager.Score);
+                // 25 a gem, and 250 more for each eight in a row.
+                Assert.Equal(25 * gems + 250 * (gems / 8), GameManager.Score);
                 fixture.Game.Play(3.1);
 
                 Assert.Equal(Game1.GameStates.Playing, Game1.gameState);
