@@ -7,7 +7,7 @@ namespace Digger
     /// The pig's fireball and its cherry bonus. One fireball flies at a time, along the tunnels;
     /// it ends on a square that is no tunnel, at the world's edge or on a Troll, and the next one
     /// is ready only shotRegenerateTime seconds later. Once all the Trolls of a level have come
-    /// out, a cherry appears; picking it starts a bonus of bonusTimer seconds.
+    /// out, a cherry appears; picking it starts a bonus that bonusTimer counts down.
     /// </summary>
     static class WeaponManager
     {
