@@ -17,11 +17,6 @@ namespace Digger.Tests
             this.fixture = fixture;
         }
 
-        static void pigTo(int x, int y)
-        {
-            Player.BaseSprite.WorldLocation = new Vector2(x * 32, y * 32);
-        }
-
         [Fact]
         public void TheCherryComesWhenTheTrollsAreOutAndStartsABonusThatCountsDown()
         {
@@ -34,7 +29,7 @@ namespace Digger.Tests
                 game.Play(2);
                 Assert.Equal(new Vector2(3, 19), WeaponManager.Cherry.MapLocation);
 
-                pigTo(3, 19);
+                Player.BaseSprite.WorldLocation = new Vector2(3 * 32, 19 * 32);
                 game.Play(1 / 60.0);
                 Assert.Equal(1000, GameManager.Score);
                 Assert.True(GameManager.bonus);
