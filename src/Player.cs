@@ -202,12 +202,12 @@ namespace Digger
                 {
                     // Stick Y is positive when pushed up, while world Y grows downward, hence Up
                     // subtracts. For example (0.3, -0.5) gives Down and (-0.5, -0.3) gives Left.
-                    if (joypad.Y < 0 && joypad.Y < joypad.X)
+                    if (joypad.Y < 0 && -joypad.Y >= Math.Abs(joypad.X))
                     {
                         Game1.direction = Game1.FaceDirection.Down;
                         angle.Y += 1;
                     }
-                    else if (joypad.Y > 0 && joypad.Y > joypad.X)
+                    else if (joypad.Y > 0 && joypad.Y >= Math.Abs(joypad.X))
                     {
                         Game1.direction = Game1.FaceDirection.Up;
                         angle.Y -= 1;

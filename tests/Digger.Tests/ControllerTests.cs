@@ -125,6 +125,16 @@ namespace Digger.Tests
                 TestGame.Axis(TestGame.LeftStickY, 0);
                 Assert.True(Player.BaseSprite.WorldLocation.Y < start.Y - 40);
 
+                // Mostly right with a slight downward tilt: the larger axis wins.
+                Vector2 tilted = Player.BaseSprite.WorldLocation;
+                TestGame.Axis(TestGame.LeftStickX, 30000);
+                TestGame.Axis(TestGame.LeftStickY, 12000);
+                game.Play(0.5);
+                TestGame.Axis(TestGame.LeftStickX, 0);
+                TestGame.Axis(TestGame.LeftStickY, 0);
+                Assert.True(Player.BaseSprite.WorldLocation.X > tilted.X + 40);
+                Assert.True(Player.BaseSprite.WorldLocation.Y <= tilted.Y);
+
                 Assert.True(WeaponManager.CanFireWeapon);
                 TestGame.Axis(TestGame.RightTrigger, short.MaxValue);
                 game.Play(1 / 30.0);

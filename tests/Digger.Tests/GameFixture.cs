@@ -75,7 +75,7 @@ namespace Digger.Tests
         [DllImport(sdl)] static extern int SDL_JoystickSetVirtualButton(IntPtr joystick, int button, byte value);
         [DllImport(sdl)] static extern int SDL_JoystickSetVirtualAxis(IntPtr joystick, int axis, short value);
 
-        public const int A = 0, B = 1, X = 2, Y = 3, Back = 4, DPadLeft = 13, LeftStickY = 1, RightTrigger = 5;
+        public const int A = 0, B = 1, X = 2, Y = 3, Back = 4, DPadLeft = 13, LeftStickX = 0, LeftStickY = 1, RightTrigger = 5;
 
         static IntPtr pad()
         {
