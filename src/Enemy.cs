@@ -30,7 +30,7 @@ namespace Digger
            // frame, each offset further right.
            for (int i = 1; i < 3; i++)
            {
-               EnemyBase.AddFrame(new Rectangle(initialFrame.X + frameHeight * i,
+               EnemyBase.AddFrame(new Rectangle(initialFrame.X + frameWidth * i,
                                        initialFrame.Y,
                                         frameWidth,
                                        frameHeight));
@@ -115,10 +115,10 @@ namespace Digger
             if (!Destroyed)
             {
                 Vector2 direction = determineMoveDirection();
-                direction.Normalize();
+                if (direction != Vector2.Zero) direction.Normalize();
 
                 // After normalizing, the speed is always EnemySpeed, however far away the target
-                // center is.
+                // center is; a Troll already on that center stands still until it picks another.
                 EnemyBase.Velocity = direction * EnemySpeed;
                 EnemyBase.Update(gameTime);
 
@@ -126,7 +126,7 @@ namespace Digger
                 // corrected before drawing.
                 clampToWorld();
                 Vector2 direction2 = Player.BaseSprite.WorldCenter - EnemyBase.WorldCenter;
-                direction2.Normalize();
+                if (direction2 != Vector2.Zero) direction2.Normalize();
                 // Every enemy overwrites this static value, so it holds the last updated enemy's
                 // straight-line heading to the player.
                 Testdirection = direction2;

@@ -129,13 +129,13 @@ namespace Digger
         }
         
         /// <summary>
-        /// Returns the first bag whose map square matches, active or not, or null when none does.
+        /// Returns the first active bag whose map square matches, or null when none does.
         /// </summary>
         public static Bag BagInSquare(Vector2 mapLocation)
         {
             foreach (Bag bag in Bags)
             {
-                if (bag.MapLocation == mapLocation)
+                if (bag.Active && bag.MapLocation == mapLocation)
                     return bag;
             }
             return null;

@@ -159,6 +159,36 @@ namespace Digger.Tests
                 Assert.Equal(2, GameManager.life);
                 Assert.Empty(EnemyManager.Enemies);
                 Assert.Equal(new Vector2(19, 19), pigSquare());
+
+                // A Troll that comes out on the pig's own square catches it too.
+                EnemyManager.AddEnemy(pigSquare());
+                fixture.Game.Play(0.1);
+                Assert.Equal(Game1.GameStates.LifeGone, Game1.gameState);
+            });
+        }
+
+        [Fact]
+        public void ThePigPushesABagASquareAsideAndBackAgain()
+        {
+            fixture.Run(() =>
+            {
+                fixture.Game.StartGame();
+                Bag bag = GoalManager.BagInSquare(new Vector2(35, 14));
+
+                // From the shaft at column 36, left into the bag on (35, 14).
+                Player.BaseSprite.WorldLocation = new Vector2(36 * 32, 14 * 32);
+                TestGame.Press(Keys.Left);
+                fixture.Game.Play(0.2);
+                Assert.False(bag.Active);
+                Assert.True(GoalManager.BagInSquare(new Vector2(34, 14)).Active);
+
+                // From the other side, right onto the square it was pushed from.
+                Player.BaseSprite.WorldLocation = new Vector2(33 * 32, 14 * 32);
+                TestGame.Press(Keys.Right);
+                fixture.Game.Play(0.2);
+                TestGame.Press();
+                Assert.True(GoalManager.BagInSquare(new Vector2(35, 14)).Active);
+                Assert.Null(GoalManager.BagInSquare(new Vector2(34, 14)));
             });
         }
 
