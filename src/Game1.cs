@@ -48,7 +48,7 @@ namespace Digger
         float gameOverTimer = 0f;
         /// <summary>
         /// Seconds the GameOver screen stays up. Draw raises it to 20 when level 100 is completed,
-        /// and nothing shown here lowers it again.
+        /// and the return to the title sets it back to 4.
         /// </summary>
         float gameOverDelay = 4f;
 
@@ -71,7 +71,7 @@ namespace Digger
 
         /// <summary>
         /// Stops the death animation once it reaches its last frame, so the grave stays on frame 4
-        /// instead of looping.
+        /// instead of looping. The return to the title starts it again for the next game over.
         /// </summary>
         bool graveActive = true;
 
@@ -321,7 +321,7 @@ namespace Digger
         }
 
         /// <summary>
-        /// Runs from Draw each frame while the play field is shown. Every enemy touching the
+        /// Runs from Draw each frame while the game is Playing. Every enemy touching the
         /// player's collision circle is handled:
         /// </summary>
         private void checkPlayerDeath()
@@ -803,6 +803,9 @@ namespace Digger
                         
                         gameState = GameStates.TitleScreen;
                         gameOverTimer = 0f;
+                        gameOverDelay = 4f;
+                        graveActive = true;
+                        sDie.Frame = 0;
                     }
                     break;
             }
@@ -1173,9 +1176,9 @@ namespace Digger
                 EffectsManager.Draw(spriteBatch);
                 GoalManager.Draw(spriteBatch);
                 EnemyManager.Draw(spriteBatch);
-                // Collision is checked in every play-field state, including Pause and GameOver,
-                // not only Playing.
-                checkPlayerDeath();
+                // Collision is checked only while Playing, so a paused, finished or lost game
+                // stays as it is.
+                if (gameState == GameStates.Playing) checkPlayerDeath();
 
                 // Draws one icon per life, capped at 6 icons. Icon i sits at x = 200 + 24*i, e.g.
                 // i=5 gives x=320.
@@ -1263,7 +1266,7 @@ namespace Digger
         /// </summary>
         void InitHighScore()
         {
-            IsolatedStorageFile storeForApp = IsolatedStorageFile.GetUserStoreForApplication();
+            using IsolatedStorageFile storeForApp = IsolatedStorageFile.GetUserStoreForApplication();
 
             if (!storeForApp.FileExists(HighScoresFilename))
             {

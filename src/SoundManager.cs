@@ -272,8 +272,9 @@ namespace Digger
         {
             if (!SoundManager.MusicActive)
             { 
-                // Stop these before the flag flips, because PlayStopBonus and PlayStopBagFall do
-                // nothing while PlaySound is false and could not stop them later.
+                // Stop these before the flag flips, because PlayStopBonus, PlayStopBagFall,
+                // GameOverStopPlay and StopPlayLose do nothing while PlaySound is false and could
+                // not stop them later.
                 if (iBonus.State == SoundState.Playing)
                 {
                     iBonus.Stop();
@@ -281,6 +282,14 @@ namespace Digger
                 if (iBagFall.State == SoundState.Playing)
                 {
                   iBagFall.Stop();
+                }
+                if (iGsong.State == SoundState.Playing)
+                {
+                    iGsong.Stop();
+                }
+                if (iLose.State == SoundState.Playing)
+                {
+                    iLose.Stop();
                 }
                 if (SoundManager.PlaySound == true)
                 {
