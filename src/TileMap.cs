@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Digger;
 
 namespace Digger
 {
@@ -120,11 +119,11 @@ namespace Digger
         /// </summary>
         public static int GetSquareByPixelX(int pixelX)
         {
-            return (int)(pixelX/TileWidth);
+            return pixelX/TileWidth;
         }
         public static int GetSquareByPixelY(int pixelY)
         {
-            return (int)(pixelY/TileHeight);
+            return pixelY/TileHeight;
         }
 
         public static Vector2 GetSquareAtPixel(Vector2 pixelLocation)
@@ -171,7 +170,7 @@ namespace Digger
             return Camera.Transform(SquareWorldRectangle(x, y));
         }
 
-        public static Rectangle SquareSreenRectangle(Vector2 square)
+        public static Rectangle SquareScreenRectangle(Vector2 square)
         {
             return SquareScreenRectangle((int)square.X, (int)square.Y);
         }
@@ -324,7 +323,7 @@ namespace Digger
                 {
                     int tile = GetTileAtSquare(i, j);
 
-                    if ((tile >= 0 && tile <= 7) || tile == 8 || tile == 15 || tile == 16 || tile == 17)
+                    if ((tile >= FloorTileStart && tile <= FloorTileEnd) || tile == 8 || tile == 15 || tile == 16 || tile == 17)
                     {
                         if (!(GoalManager.checkBagAndGem(i, j)))
                             return new Vector2(i, j);
@@ -416,16 +415,16 @@ namespace Digger
                     switch (result)
                     {
                         case "H":
-                            mapSquares[x, y] = int.Parse("15");
+                            mapSquares[x, y] = 15;
                             break;
                         case "V":
-                            mapSquares[x, y] = int.Parse("16");
+                            mapSquares[x, y] = 16;
                             break;
                         case "S":
-                            mapSquares[x, y] = int.Parse("17");
+                            mapSquares[x, y] = 17;
                             break;
                         case "W":
-                            mapSquares[x, y] = int.Parse("9");
+                            mapSquares[x, y] = 9;
                             break;
                     }
                 }
