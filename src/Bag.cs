@@ -61,8 +61,8 @@ namespace Digger
             this.Falling = true;
             // Tiles are 32 pixels, so world (64, 96) is map (2, 3). The map position must be
             // refreshed before the look-ahead below.
-            this.MapLocation.X = this.activeBag.WorldLocation.X / 32;
-            this.MapLocation.Y = this.activeBag.WorldLocation.Y / 32;
+            this.MapLocation.X = this.activeBag.WorldLocation.X / TileMap.TileWidth;
+            this.MapLocation.Y = this.activeBag.WorldLocation.Y / TileMap.TileHeight;
             // Checked once, at the start of the fall: gold is earned only if the tile two rows
             // below is a dig tile.
             Vector2 tileNextDown = new Vector2(MapLocation.X, MapLocation.Y + 2);
@@ -92,8 +92,8 @@ namespace Digger
         
         public void checkTileObstacles(float elapsedTime)
         {
-            this.MapLocation.X = this.activeBag.WorldLocation.X / 32;
-            this.MapLocation.Y = this.activeBag.WorldLocation.Y / 32;
+            this.MapLocation.X = this.activeBag.WorldLocation.X / TileMap.TileWidth;
+            this.MapLocation.Y = this.activeBag.WorldLocation.Y / TileMap.TileHeight;
             Vector2 tileNextDown = new Vector2(MapLocation.X, MapLocation.Y + 1);
 
             if (TileMap.IsWallTile(tileNextDown) || TileMap.IsFloorTile(tileNextDown))

@@ -150,8 +150,8 @@ namespace Digger
                 // turned to gold keeps its state.
                 if (!bag.Falling && !bag.Gold)
                 {
-                    x = (int)bag.activeBag.WorldLocation.X / 32;
-                    int y = (int)bag.activeBag.WorldLocation.Y / 32;
+                    x = (int)bag.activeBag.WorldLocation.X / TileMap.TileWidth;
+                    int y = (int)bag.activeBag.WorldLocation.Y / TileMap.TileHeight;
                     if (checkBagFall(bag, x, y))
                     {
                         bag.Fall();
@@ -293,12 +293,11 @@ namespace Digger
                             bag.Picked();
                             GameManager.addScore(GameManager.scoreType.gold);
                         }
-                        int x = ((int)newWorldCenter.X / 32);
-                        int y = ((int)newWorldCenter.Y / 32);
+                        int x = (int)newWorldCenter.X / TileMap.TileWidth;
+                        int y = (int)newWorldCenter.Y / TileMap.TileHeight;
                         if (checkBagFall(bag, x, y))
                         {
                             bag.Fall();
-                            Vector2 mapLocation = new Vector2(x, y);
                             Rectangle squareRectangle = TileMap.SquareWorldRectangle(x, y);
                             // Snaps the bag to the top-left corner of the player's square so the
                             // fall starts aligned to the grid.
@@ -338,8 +337,8 @@ namespace Digger
 
                         // World pixels to map squares, 32 pixels per square. The cast happens
                         // before the division, so a center at X = 100.7 gives 100 / 32 = square 3.
-                        int x = ((int)newWorldCenter.X / 32);
-                        int y = ((int)newWorldCenter.Y / 32);
+                        int x = (int)newWorldCenter.X / TileMap.TileWidth;
+                        int y = (int)newWorldCenter.Y / TileMap.TileHeight;
 
                         // Move Bag to new location
                         if (Game1.direction == Game1.FaceDirection.Left)
@@ -362,7 +361,6 @@ namespace Digger
                         // Falling code -- move bag a world square
                         if (checkBagFall(bag, x, y))
                         {
-                            Vector2 newLocation = new Vector2(x, y);
                             Rectangle squareRectangle = TileMap.SquareWorldRectangle(x, y);
                             bag.activeBag.WorldLocation = new Vector2(squareRectangle.X, squareRectangle.Y);
                             bag.Fall();
@@ -395,8 +393,8 @@ namespace Digger
                 {
                     if (!bag.Falling && !bag.Gold)
                     {
-                        int x = (int)bag.activeBag.WorldLocation.X / 32;
-                        int y = (int)bag.activeBag.WorldLocation.Y / 32;
+                        int x = (int)bag.activeBag.WorldLocation.X / TileMap.TileWidth;
+                        int y = (int)bag.activeBag.WorldLocation.Y / TileMap.TileHeight;
                         if (checkBagFall(bag, x, y))
                         {
                             bag.Fall();
@@ -473,8 +471,7 @@ namespace Digger
         public static void GenerateGems()
         {
             Gems.Clear();
-            List<string> lines = new List<string>();
-            lines = TileMap.lines;
+            List<string> lines = TileMap.lines;
             
             for (int y = 0; y < Game1.gMapHeight; y++)
             {
@@ -519,8 +516,7 @@ namespace Digger
         public static void GenerateBags()
         {
             Bags.Clear();
-            List<string> lines = new List<string>();
-            lines = TileMap.lines;
+            List<string> lines = TileMap.lines;
             
             for (int y = 0; y < Game1.gMapHeight; y++)
             {

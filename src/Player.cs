@@ -355,8 +355,8 @@ namespace Digger
                     if (Game1.prevDirection == Game1.FaceDirection.Left || Game1.prevDirection == Game1.FaceDirection.Right)
                     {
                         // Snap!
-                        posX = (int)Math.Round(playerX / 32.0f, 0);
-                        playerX = posX * 32;
+                        posX = (int)Math.Round(playerX / TileMap.TileWidth, 0);
+                        playerX = posX * TileMap.TileWidth;
                     }
                 }
                 // Same condition occurs for Y
@@ -365,8 +365,8 @@ namespace Digger
                     if (Game1.prevDirection == Game1.FaceDirection.Down || Game1.prevDirection == Game1.FaceDirection.Up)
                     {
                         // Snap!
-                        posY = (int)Math.Round(playerY / 32.0f, 0);
-                        playerY = posY * 32;
+                        posY = (int)Math.Round(playerY / TileMap.TileHeight, 0);
+                        playerY = posY * TileMap.TileHeight;
                     }
                 }
 
@@ -511,8 +511,8 @@ namespace Digger
 
             // Tile cell of the sprite center on the 32-pixel grid, taken before BaseSprite.Update
             // applies this frame's velocity.
-            Game1.x = (int)BaseSprite.WorldCenter.X / 32;
-            Game1.y = (int)BaseSprite.WorldCenter.Y / 32;
+            Game1.x = (int)BaseSprite.WorldCenter.X / TileMap.TileWidth;
+            Game1.y = (int)BaseSprite.WorldCenter.Y / TileMap.TileHeight;
 
             BaseSprite.Update(gameTime);
             // Clamping comes after the sprite moves, so the moved position is what gets held
