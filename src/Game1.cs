@@ -78,8 +78,8 @@ namespace Digger
         /// <summary>
         /// Tile coordinates written with tile index 8 on every Playing update.
         /// </summary>
-        public static int x = 0;
-        public static int y = 0;
+        public static int playerSquareX = 0;
+        public static int playerSquareY = 0;
 
         public static int gWidth = 640;
         public static int gHeight = 480;
@@ -456,7 +456,7 @@ namespace Digger
                             GamePad.GetState(PlayerIndex.Three).Buttons.A == ButtonState.Pressed ||
                             GamePad.GetState(PlayerIndex.Four).Buttons.A == ButtonState.Pressed ||
                             Keyboard.GetState().IsKeyDown(Keys.Space) ||
-                            TouchCollectionExtensions.AnyTouch(TouchState))
+                            TouchState.AnyTouch())
                         {
                             playerName = PlayerName();
                             GameManager.StartNewGame();
@@ -696,7 +696,7 @@ namespace Digger
                         {
                             gameState = GameStates.WaveComplete;
                         }
-                        TileMap.SetTileAtSquare(x, y, 8);
+                        TileMap.SetTileAtSquare(playerSquareX, playerSquareY, 8);
 
                         ////////////////////////PAUSED/////////////////////////////
 
@@ -730,8 +730,8 @@ namespace Digger
                     }
                     // Spawning is outside the debounce block, so enemies can still be added during
                     // the first 0.25 s of play.
-                    float elapsedGun = (float)gameTime.ElapsedGameTime.TotalSeconds;
-                    LastSpawnCounter += elapsedGun;
+                    float elapsedSpawn = (float)gameTime.ElapsedGameTime.TotalSeconds;
+                    LastSpawnCounter += elapsedSpawn;
                     // At most one enemy every minSpawnTime seconds (2 s), and only while below
                     // MaxActiveEnemies.
                     if (LastSpawnCounter > minSpawnTime)
@@ -1278,19 +1278,19 @@ namespace Digger
                 highScore.Level[0] = 1;
                 highScore.Score[0] = 500;
 
-                highScore.PlayerName[1] = "Player" + (2);
+                highScore.PlayerName[1] = "Player" + 2;
                 highScore.Level[1] = 1;
                 highScore.Score[1] = 400;
 
-                highScore.PlayerName[2] = "Player" + (3);
+                highScore.PlayerName[2] = "Player" + 3;
                 highScore.Level[2] = 1;
                 highScore.Score[2] = 300;
 
-                highScore.PlayerName[3] = "Player" + (4);
+                highScore.PlayerName[3] = "Player" + 4;
                 highScore.Level[3] = 1;
                 highScore.Score[3] = 200;
 
-                highScore.PlayerName[4] = "Player" + (5);
+                highScore.PlayerName[4] = "Player" + 5;
                 highScore.Level[4] = 1;
                 highScore.Score[4] = 100;
 
@@ -1305,13 +1305,13 @@ namespace Digger
          void DrawHighScore()
         {
             int yOffset = 300;
-            int xPos = 250;
+            int headerYPos = 250;
             int yPos = 280;
 
             // Nothing is drawn when the first name slot is empty.
             if (hData.PlayerName[0] != null)
             {
-                spriteBatch.DrawString(pericles14, "High Score", new Vector2(100, xPos), Color.White);
+                spriteBatch.DrawString(pericles14, "High Score", new Vector2(100, headerYPos), Color.White);
                 spriteBatch.DrawString(pericles14, "Player", new Vector2(100, yPos), Color.White);
                 spriteBatch.DrawString(pericles14, "Level", new Vector2(250, yPos), Color.White);
                 spriteBatch.DrawString(pericles14, "Score", new Vector2(400, yPos), Color.White);

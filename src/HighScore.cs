@@ -69,32 +69,32 @@ namespace Digger
         {
             HighScore.HighScoreData hData = HighScore.LoadHighScores(Game1.HighScoresFilename);
 
-            int score = -1;
+            int place = -1;
             // Finds the first place whose score is strictly lower, so a tie leaves the older entry
             // above.
             for (int i = 0; i < 5; i++)
-                if (GameManager.Score > Convert.ToInt32(hData.Score[i]))
+                if (GameManager.Score > hData.Score[i])
                 {
-                    score = i;
+                    place = i;
                     break;
                 }
 
 
-            if (score > -1)
+            if (place > -1)
             {
-                Game1.newHighScore = score;
+                Game1.newHighScore = place;
                 // Shifts lower entries down one place and drops the fifth. Beating place 1: 4
                 // takes 3, 3 takes 2, 2 takes 1, then the new entry goes into 1.
-                for (int i =  4; i > score; i--)
+                for (int i =  4; i > place; i--)
                 {
                     
                         hData.PlayerName[i] = hData.PlayerName[i - 1];
                         hData.Score[i] = hData.Score[i - 1];
                         hData.Level[i] = hData.Level[i - 1];  
                 }
-                        hData.PlayerName[score] = Game1.playerName;
-                        hData.Score[score] = GameManager.Score;
-                        hData.Level[score] = GameManager.level;
+                        hData.PlayerName[place] = Game1.playerName;
+                        hData.Score[place] = GameManager.Score;
+                        hData.Level[place] = GameManager.level;
 
                 HighScore.SaveHighScores(hData, Game1.HighScoresFilename); 
             }

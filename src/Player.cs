@@ -511,8 +511,8 @@ namespace Digger
 
             // Tile cell of the sprite center on the 32-pixel grid, taken before BaseSprite.Update
             // applies this frame's velocity.
-            Game1.x = (int)BaseSprite.WorldCenter.X / TileMap.TileWidth;
-            Game1.y = (int)BaseSprite.WorldCenter.Y / TileMap.TileHeight;
+            Game1.playerSquareX = (int)BaseSprite.WorldCenter.X / TileMap.TileWidth;
+            Game1.playerSquareY = (int)BaseSprite.WorldCenter.Y / TileMap.TileHeight;
 
             BaseSprite.Update(gameTime);
             // Clamping comes after the sprite moves, so the moved position is what gets held
