@@ -24,10 +24,10 @@ namespace Digger
         static SoundEffect lose;
         public static bool PlayMusic = true;
         static Song pSong;
-        static SoundEffect gSong;
+        static SoundEffect gameOver;
         public static bool PlaySound = true;
         static SoundEffectInstance iBonus;
-        static SoundEffectInstance iGsong;
+        static SoundEffectInstance iGameOver;
         static SoundEffectInstance iBagFall;
         static SoundEffectInstance iLose;
         public static bool MusicActive = false;
@@ -43,12 +43,12 @@ namespace Digger
                 bagFall = content.Load<SoundEffect>("Music\\Bagfall");
                 bonus = content.Load<SoundEffect>("Music\\ChaseEnemy");
                 
-                gSong = content.Load<SoundEffect>("Music\\GameOver");
+                gameOver = content.Load<SoundEffect>("Music\\GameOver");
                 lose = content.Load<SoundEffect>("Music\\Lose");
                 
 
                 // Instances, unlike the shot sound, can be stopped and given a volume later.
-                iGsong= gSong.CreateInstance();
+                iGameOver= gameOver.CreateInstance();
                 iBonus = bonus.CreateInstance();
                 iBagFall = bagFall.CreateInstance();
                 iLose = lose.CreateInstance();
@@ -80,8 +80,8 @@ namespace Digger
                 {
                     // Volumes are on a 0 to 1 scale: game over at half, lose at a fifth, bag fall
                     // and bonus at a tenth.
-                    iGsong.Volume = .50f;
-                    iGsong.Play();
+                    iGameOver.Volume = .50f;
+                    iGameOver.Play();
                 }
             }
             catch { }
@@ -94,7 +94,7 @@ namespace Digger
             {
                 if (SoundManager.PlaySound)
                 {
-                    iGsong.Stop();
+                    iGameOver.Stop();
                 }
             }
             catch { }
@@ -283,9 +283,9 @@ namespace Digger
                 {
                   iBagFall.Stop();
                 }
-                if (iGsong.State == SoundState.Playing)
+                if (iGameOver.State == SoundState.Playing)
                 {
-                    iGsong.Stop();
+                    iGameOver.Stop();
                 }
                 if (iLose.State == SoundState.Playing)
                 {
