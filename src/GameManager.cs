@@ -66,10 +66,7 @@ namespace Digger
             {
                 gemsInRow = 0;
             }
-            if (Score / 20000 > before / 20000)
-            {
-                life++;
-            }
+            life += Score / 20000 - before / 20000;
         }
 
         /// <summary>

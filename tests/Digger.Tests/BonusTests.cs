@@ -123,6 +123,17 @@ namespace Digger.Tests
             Assert.Equal(4, GameManager.life);
             GameManager.addScore(GameManager.scoreType.gold);
             Assert.Equal(4, GameManager.life);
+
+            // The ninth Troll of a bonus scores 51200: from 53075 past 60000, 80000 and 100000.
+            GameManager.StartBonus();
+            for (int i = 0; i < 8; i++)
+            {
+                GameManager.addScore(GameManager.scoreType.enemy);
+            }
+            GameManager.Score = 53075;
+            int lives = GameManager.life;
+            GameManager.addScore(GameManager.scoreType.enemy);
+            Assert.Equal(lives + 3, GameManager.life);
         }
     }
 }
